@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Boundary
+{
+	/// <summary>
+	/// Both corners start at zero until set in the inspector.
+	/// </summary>
+	public Vector2 min;
+	public Vector2 max;
+
+	public Boundary()
+	{
+		min = Vector2.zero;
+		max = Vector2.zero;
+	}
+
+}

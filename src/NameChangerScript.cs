@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class NameChangerScript : MonoBehaviour 
+{
+	public Material[] femaleNames;
+	public Material[] maleNames;
+
+
+	// Use this for initialization
+	public void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	public void Update () {
+	
+	}
+	
+	public void selectRandomMaleName(){
+		renderer.material = SelectRandomName(maleNames);
+	}
+	
+	public void selectRandomFemaleName(){
+		renderer.material = SelectRandomName(femaleNames);
+	}
+	
+	public Material SelectRandomName(Material[] names) {
+	 // The integer overload returns 0 to 9, so each array needs at least ten materials.
+	 float index =  Mathf.Floor(Random.Range(0, 10));
+            	return names[(int)index];
+              
+ 	}
+	
+}

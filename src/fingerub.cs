@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+public	class	fingerub	:	MonoBehaviour
+{
+
+	public	AudioClip[]	sounds;
+	public	float	audioStepLength = 0.3f;
+	public	MouseDrag mouseDrag;
+	
+	
+	public	void	Awake ()
+	{
+		StartCoroutine (PlayStepSounds());
+	}
+	
+	
+	
+		
+	public	IEnumerator	PlayStepSounds	()
+	{
+		// Plays a random clip every audioStepLength while cansound holds. Otherwise it pauses and
+		// checks again next frame.
+		while (true) {
+			if (mouseDrag.cansound) {
+				
+				// sounds must not be empty.
+				audio.clip = sounds[ Random.Range (0,sounds.Length) ];
+			
+				audio.Play ();
+				audio.volume = 0.4f;
+				
+				yield return new WaitForSeconds (audioStepLength);
+			} else {
+				audio.Pause();								
+				yield return null;
+			}
+		}
+	}
+
+
+}
