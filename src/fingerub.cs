@@ -6,7 +6,7 @@ public	class	fingerub	:	MonoBehaviour
 
 	public	AudioClip[]	sounds;
 	public	float	audioStepLength = 0.3f;
-	public	MouseDrag mouseDrag;
+	public	MouseDragtinder mouseDrag;
 	
 	
 	public	void	Awake ()
@@ -19,10 +19,10 @@ public	class	fingerub	:	MonoBehaviour
 		
 	public	IEnumerator	PlayStepSounds	()
 	{
-		// Plays a random clip every audioStepLength while cansound holds. Otherwise it pauses and
-		// checks again next frame.
+		// Plays a random clip every audioStepLength while the drag holds (dragged). Otherwise it
+		// pauses and checks again next frame.
 		while (true) {
-			if (mouseDrag.cansound) {
+			if (mouseDrag.dragged) {
 				
 				// sounds must not be empty.
 				audio.clip = sounds[ Random.Range (0,sounds.Length) ];
