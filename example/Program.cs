@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using static UnityEngine.GameObject;
 
 public static class Program
 {
@@ -81,7 +82,7 @@ public static class Program
 		follower.targetTransform = ball.transform;
 		follower.faceForward = true;
 		Make("box", new Vector3(-3, 1, 0)).AddComponent<Rigidbody>();
-		GameObject.Find("box").AddComponent<CombineDrag>();
+		Find("box").AddComponent<CombineDrag>();
 		Make("tinder button").AddComponent<TinderButton>();
 		Make("refresh button").AddComponent<refreshbuttongrindr>();
 		Make("cube").AddComponent<CollisionDestroy>();
@@ -122,32 +123,32 @@ public static class Program
 		Console.SetOut(log);
 		Scene();
 		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-		var nope = GameObject.Find("nope").GetComponent<GUITexture>();
+		var nope = Find("nope").GetComponent<GUITexture>();
 		Run(1);
 		output.WriteLine($"1. 1 s idle at {Screen.width}x{Screen.height}: nope shown {nope.enabled}, system cursor {Screen.showCursor}, last drawn: {log.ToString().TrimEnd().Split('\n')[^1]}");
 
-		var plate = GameObject.Find("nameplate");
+		var plate = Find("nameplate");
 		plate.SendMessage("selectRandomMaleName");
 		var male = plate.GetComponent<Renderer>().material.name;
 		plate.SendMessage("selectRandomFemaleName");
 		output.WriteLine($"2. names: {male}, then {plate.GetComponent<Renderer>().material.name}");
 
-		var head = GameObject.Find("head").transform;
-		var body = GameObject.Find("body").rigidbody;
-		var box = GameObject.Find("box").rigidbody;
-		var audio = GameObject.Find("controls").GetComponent<AudioSource>();
+		var head = Find("head").transform;
+		var body = Find("body").rigidbody;
+		var box = Find("box").rigidbody;
+		var audio = Find("controls").GetComponent<AudioSource>();
 		Run(0.5f, true, 4);
 		var during = $"head at {V(head.position)}, {audio.clip.name} playing {audio.isPlaying} at {audio.volume}, box velocity {V(box.velocity)} gravity {box.useGravity}";
 		Run(0.4f);
 		output.WriteLine($"3. drag: {during}; released: playing {audio.isPlaying}, body velocity {V(body.velocity)}, box velocity {V(box.velocity)} gravity {box.useGravity}");
 
-		var ball = GameObject.Find("ball").transform;
+		var ball = Find("ball").transform;
 		Input.acceleration = new Vector3(1, 0, 0);
 		Run(1);
 		Input.acceleration = Vector3.zero;
-		output.WriteLine($"4. tilt: ball at {V(ball.position)} facing {V(ball.forward)}, follower at {V(GameObject.Find("follower").transform.position)}");
+		output.WriteLine($"4. tilt: ball at {V(ball.position)} facing {V(ball.forward)}, follower at {V(Find("follower").transform.position)}");
 
-		var queue = GameObject.Find("controls").GetComponent<MeshDestroyQueue>();
+		var queue = Find("controls").GetComponent<MeshDestroyQueue>();
 		var heads = new DollHeadScript[16];
 		int whole = 0;
 		for (int i = 0; i < heads.Length; i++)
@@ -156,17 +157,17 @@ public static class Program
 			whole += h && h.parent ? 1 : 0;
 		output.WriteLine($"5. 16 heads appended: first doll kept {(bool)heads[0].parent}, {whole} whole dolls");
 
-		var cloth = GameObject.Find("Rowan").GetComponent<InteractiveCloth>();
-		GameObject.Find("cube").SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find("RightCube") });
-		output.WriteLine($"6. cube hits RightCube: Rowan pressure {cloth.pressure}, cube left {GameObject.Find("cube") != null}");
+		var cloth = Find("Rowan").GetComponent<InteractiveCloth>();
+		Find("cube").SendMessage("OnCollisionEnter", new Collision { gameObject = Find("RightCube") });
+		output.WriteLine($"6. cube hits RightCube: Rowan pressure {cloth.pressure}, cube left {Find("cube") != null}");
 
 		Run(61);
-		var idle = $"level {Application.loadedLevel}, controls left {GameObject.Find("controls") != null}";
+		var idle = $"level {Application.loadedLevel}, controls left {Find("controls") != null}";
 		Scene();
-		GameObject.Find("tinder button").SendMessage("OnMouseDown");
+		Find("tinder button").SendMessage("OnMouseDown");
 		var tinder = Application.loadedLevel;
 		Scene();
-		GameObject.Find("refresh button").SendMessage("OnMouseDown");
+		Find("refresh button").SendMessage("OnMouseDown");
 		output.WriteLine($"7. 61 s idle: {idle}; TinderButton: level {tinder}; refresh: level {Application.loadedLevel}");
 		Scene();
 	}

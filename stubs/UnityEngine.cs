@@ -138,7 +138,6 @@ public class Rigidbody : Component
 	public Vector3 velocity;
 	public bool useGravity = true;
 
-	/// <summary>A mass of 1: the force acts for one Time.deltaTime.</summary>
 	public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * Time.deltaTime;
 }
 
@@ -364,7 +363,6 @@ public static class Random
 {
 	static System.Random random = new System.Random();
 
-	/// <summary>From min up to max, max excluded.</summary>
 	public static int Range(int min, int max) => random.Next(min, max);
 }
 
