@@ -81,8 +81,9 @@ public static class Program
 		var follower = Make("follower").AddComponent<FollowTransform>();
 		follower.targetTransform = ball.transform;
 		follower.faceForward = true;
-		Make("box", new Vector3(-3, 1, 0)).AddComponent<Rigidbody>();
-		Find("box").AddComponent<CombineDrag>();
+		var box = Make("box", new Vector3(-3, 1, 0));
+		box.AddComponent<Rigidbody>();
+		box.AddComponent<CombineDrag>();
 		Make("tinder button").AddComponent<TinderButton>();
 		Make("refresh button").AddComponent<refreshbuttongrindr>();
 		Make("cube").AddComponent<CollisionDestroy>();
