@@ -101,12 +101,11 @@ public class MouseDragtinder	:	MonoBehaviour
 		float rayDistance;
 		if (deplane.Raycast (ray, out rayDistance)) {
 		// updated the calculation of where the mouse is from the camera didnt work for objects very near it
-			float priz =  grabbed.position.z;
+			float grabbedZ = grabbed.position.z;
 			dragged = true;
 			grabbed.position = ray.origin + ray.direction * rayDistance;
-			float priz2 =  priz;
 			var position = grabbed.position;
-		 	position.z = priz2;
+			position.z = grabbedZ;
 			grabbed.position = position;
 			
 			if(dollHeadScript != null){
