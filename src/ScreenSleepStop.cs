@@ -8,8 +8,7 @@ public class ScreenSleepStop : MonoBehaviour
 	/// </summary>
 	public	void	Start ()
 	{
-		int time = 0;
-		Screen.sleepTimeout = time;
+		Screen.sleepTimeout = 0;
 	}
 	
 	
