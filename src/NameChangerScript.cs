@@ -26,8 +26,7 @@ public class NameChangerScript : MonoBehaviour
 	
 	public Material SelectRandomName(Material[] names) {
 	 // The integer overload returns 0 to 9, so each array needs at least ten materials.
-	 float index =  Mathf.Floor(Random.Range(0, 10));
-            	return names[(int)index];
+		return names[Random.Range(0, 10)];
               
  	}
 	

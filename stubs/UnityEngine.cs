@@ -355,7 +355,6 @@ public struct Bounds
 public static class Mathf
 {
 	public const float PI = MathF.PI;
-	public static float Floor(float f) => MathF.Floor(f);
 	public static float Sign(float f) => f >= 0 ? 1 : -1;
 }
 
