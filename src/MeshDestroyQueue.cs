@@ -36,15 +36,8 @@ public class MeshDestroyQueue : MonoBehaviour
 			return;
 		}
 		
-		DollHeadScript dhs = null;
 		// shift removes from the front, so the queue is first in, first out.
-		object queued = destroyQueue.shift();
-		if ( !(queued is DollHeadScript) )
-		{
-			queued = Boo.Lang.Runtime.RuntimeServices.Coerce(queued, typeof(DollHeadScript));
-		}
-		
-		dhs = (DollHeadScript)queued;
+		DollHeadScript dhs = (DollHeadScript)destroyQueue.shift();
 		dhs.BurnAndDestroy();
 	}
 

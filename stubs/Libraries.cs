@@ -1,6 +1,5 @@
-// Stand-ins for two outside libraries of the scripts' old compiler, which no registry serves:
-// UnityScript's Array and Boo's RuntimeServices, with only the members that the scripts call.
-using System;
+// Stand-in for an outside library of the scripts' old compiler, which no registry serves:
+// UnityScript's Array, with only the members that the scripts call.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -19,14 +18,5 @@ namespace UnityScript.Lang
 			items.RemoveAt(0);
 			return first;
 		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static object Coerce(object value, Type toType) =>
-			toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
 	}
 }
