@@ -16,11 +16,11 @@ public class CombineDrag : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Ray r = default(Ray);
-		Plane p = default(Plane);
+		Ray r;
+		Plane p;
 		if ( Input.GetMouseButtonDown(0) )
 		{
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			r = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// Dragging starts only when the first thing hit within 100 units is named "bounds".
 			if ( !Physics.Raycast(r, out hit, 100.0f) || hit.collider.gameObject.name != "bounds" )
@@ -29,7 +29,7 @@ public class CombineDrag : MonoBehaviour
 			}
 			Vector3 trans = transform.position;
 			p = new Plane(-transform.forward, trans);
-			float d = 0.0f;
+			float d;
 			if ( p.Raycast(r, out d) )
 			{
 				float zTrans = transform.position.z;
