@@ -11,7 +11,7 @@ public class CollisionDestroy : MonoBehaviour
 		// Only a collision with "RightCube" sets Rowan's cloth pressure and removes this object.
 		if ( myCol.gameObject.name == "RightCube" )
 		{
-			((InteractiveCloth)(GameObject.Find("Rowan").GetComponent(typeof(InteractiveCloth)))).pressure = 7;
+			((InteractiveCloth)GameObject.Find("Rowan").GetComponent(typeof(InteractiveCloth))).pressure = 7;
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}

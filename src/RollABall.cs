@@ -19,7 +19,7 @@ public class RollABall : MonoBehaviour
 	{
 		// Uses the x extent as the radius. For example, a radius of 0.5 gives a circ of about
 		// 3.14.
-		circ = (2.0f * Mathf.PI) * (collider.bounds.extents.x);
+		circ = 2.0f * Mathf.PI * collider.bounds.extents.x;
 		previousPosition = transform.position;
 	}
 
@@ -27,7 +27,7 @@ public class RollABall : MonoBehaviour
 	{
 		tilt.x = -Input.acceleration.y;
 		tilt.z = Input.acceleration.x;
-		rigidbody.AddForce(((tilt * speed) * Time.deltaTime));
+		rigidbody.AddForce(tilt * speed * Time.deltaTime);
 	}
 
 	public virtual void LateUpdate()
